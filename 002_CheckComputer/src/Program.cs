@@ -132,10 +132,10 @@ namespace CheckComputer
 				foreach (PSObject ps in result1)
 				{
 					 string strAux = ps.Members["Version"].Value.ToString();
-					 // The invariant culture keeps the parse from depending on the machine's
-					 // decimal separator.
-					 double psVersion = Convert.ToDouble(strAux, CultureInfo.InvariantCulture.NumberFormat);
-					 Console.WriteLine("PS Version={0:F1}", psVersion);
+					 // Only the major and minor parts are printed; a version such as 7.6.10 has
+					 // three parts and is no number.
+					 Version psVersion = Version.Parse(strAux);
+					 Console.WriteLine("PS Version={0}.{1}", psVersion.Major, psVersion.Minor);
 				}
 			
 				Version version = Assembly.GetEntryAssembly().GetName().Version;
