@@ -50,6 +50,46 @@ namespace csDriverOEMPA
         {
             Dispose(false);
         }
+
+        /// <summary>
+        /// Attaches the native device: its software device, the pin list, the handle that binds the
+        /// device to this object, the customized API and the HW memory callback, through which every
+        /// register access of the device reaches CallbackHWMemory.
+        /// </summary>
+        protected unsafe void Constructor(CHWDeviceOEMPA* pHWDeviceOEMPA, CHWDevice* pHWDevice, csCustomizedAPI csCustomizedAPI)
+        {
+            m_csSWDevice = new csSWDevice();
+            m_csSWDevice.Constructor(pHWDeviceOEMPA, pHWDevice);
+            m_pHWDevice = pHWDevice;
+            m_pSWDevice = DriverOEMPA.HWDevice_GetSWDevice(pHWDevice);
+            m_List = new csPinList();
+            m_pointer = LanrerixNDT.CHWDevice.Alloc(pHWDevice, this);
+            m_csCustomizedAPI = csCustomizedAPI;
+            if (LanrerixNDT.CHWDevice.pCallback == null)
+            {
+                LanrerixNDT.CHWDevice.pCallback = new OemPaCallbackHWMemory(csHWDevice.HWMemoryCallback);
+                LanrerixNDT.CHWDevice.SetCallbackHWMemory(LanrerixNDT.CHWDevice.pCallback);
+                LanrerixNDT.CHWDevice.SetCallbackCustomizedAPI(new OemPaCallbackCustomizedAPI(csHWDevice.CustomizedAPICallback));
+            }
+        }
+
+        /// <summary>
+        /// The driver's callbacks name the device by its handle, which leads back to this object.
+        /// </summary>
+        private static unsafe csHWDevice Owner(NativeHandle* pHandle)
+        {
+            return (pHandle == null) ? null : GCHandle.FromIntPtr(pHandle->Object).Target as csHWDevice;
+        }
+        private static unsafe void HWMemoryCallback(NativeHandle* pHandle, bool bMaster, uint addr, uint data, int size)
+        {
+            csHWDevice hwDevice = Owner(pHandle);
+            if (hwDevice != null) hwDevice.CallbackHWMemory(bMaster, addr, data, size);
+        }
+        private static unsafe void CustomizedAPICallback(NativeHandle* pHandle, char* pFileName, enumStepCustomizedAPI eStepCustomizedAPI, structRoot* pRoot, structCycle* pCycle, CFocalLaw* pEmission, CFocalLaw* pReception)
+        {
+            csHWDevice hwDevice = Owner(pHandle);
+            if (hwDevice != null) hwDevice.CallbackCustomizedAPI(pFileName, eStepCustomizedAPI, pRoot, pCycle, pEmission, pReception);
+        }
         public unsafe void Free()
         {
             m_csSWDevice = null;
@@ -279,4 +319,26 @@ namespace csDriverOEMPA
             GC.SuppressFinalize(this);
         }
     };
+
+    /// <summary>
+    /// Objects handed to the native side: Add pins an object and returns its address, Free
+    /// releases every pin.
+    /// </summary>
+    public class csPinList
+    {
+        private System.Collections.Generic.List<GCHandle> m_aHandle = new System.Collections.Generic.List<GCHandle>();
+
+        public unsafe void* Add(object obj)
+        {
+            GCHandle handle = GCHandle.Alloc(obj, GCHandleType.Pinned);
+            m_aHandle.Add(handle);
+            return (void*)handle.AddrOfPinnedObject();
+        }
+
+        public void Free()
+        {
+            foreach (GCHandle handle in m_aHandle) handle.Free();
+            m_aHandle.Clear();
+        }
+    }
 }

@@ -30,6 +30,24 @@ namespace csDriverOEMPA
         #region Methods
 
         /// <summary>
+        /// Creates the native device and attaches its software device (with its 15 filters), the
+        /// customized API and one FIFO for each acquisition type.
+        /// </summary>
+        unsafe public csHWDeviceOEMPA()
+        {
+            m_pHWDeviceOEMPA = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_New();
+            m_pHWDevice = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetHWDevice(m_pHWDeviceOEMPA);
+            m_pSWDeviceOEMPA = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetSWDeviceOEMPA(m_pHWDeviceOEMPA);
+            m_csSWDeviceOEMPA = new csSWDeviceOEMPA();
+            m_csSWDeviceOEMPA.Constructor(m_pHWDeviceOEMPA, m_pSWDeviceOEMPA);
+            m_csCustomizedAPI = new csCustomizedAPI(m_pHWDeviceOEMPA);
+            Constructor(m_pHWDeviceOEMPA, m_pHWDevice, m_csCustomizedAPI);
+            m_FifoAscan = new csAcquisitionFifo();
+            m_FifoCscan = new csAcquisitionFifo();
+            m_FifoIO = new csAcquisitionFifo();
+        }
+
+        /// <summary>
         /// Both branches release the native device; the base class is always told which path ran
         /// through the finally block, even when Free throws.
         /// </summary>
@@ -888,13 +906,10 @@ namespace csDriverOEMPA
             return CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetTrackingDac(m_pHWDeviceOEMPA, iCycle, pbEnable, piTrackingCycleIndex, piTrackingGateIndex);
         }
 
-        /// <summary>
-        /// Unlike the other instance methods, this one does not check for a null device pointer
-        /// before calling native code, so the native function receives null after Free.
-        /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool ResetTrackingTable()
         {
+            if (m_pHWDeviceOEMPA == null) return false;
             bool returnValue = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_ResetTrackingTable(m_pHWDeviceOEMPA);
             return returnValue;
         }
@@ -1174,5 +1189,12 @@ namespace csDriverOEMPA
         #endregion
 
         #endregion
+    }
+
+    /// <summary>
+    /// FIFO of one acquisition type (csEnumAcquisitionFifo), handed out by GetAcquisitionFifo.
+    /// </summary>
+    public class csAcquisitionFifo
+    {
     }
 }

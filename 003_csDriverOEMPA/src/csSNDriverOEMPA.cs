@@ -3,6 +3,22 @@ using System.Runtime.InteropServices;
 
 namespace csDriverOEMPA
 {   
+    #region Acquisition data
+
+    /// <summary>
+    /// Acquisition data types handed to the acquisition callbacks. This library delivers no
+    /// acquired data, so none of their fields is read here.
+    /// </summary>
+    public struct csAcqInfoEx { }
+    public struct csHeaderStream_0x0001 { }
+    public struct csSubStreamAscan_0x0103 { }
+    public struct csSubStreamCscan_0x0X02 { }
+    public struct csCscanAmp_0x0102 { }
+    public struct csCscanAmpTof_0x0202 { }
+    public struct csHeaderIO_0x0001 { }
+
+    #endregion
+
     #region Callback function prototypes
 
 	/// <summary>
@@ -161,7 +177,11 @@ namespace csDriverOEMPA
         /// <summary>
         /// continuous active
         /// </summary> 
-        csAcqContinue    = 0x03
+        csAcqContinue    = 0x03,
+        /// <summary>
+        /// state of the parameterless LockDevice and UnlockDevice: the default state
+        /// </summary>
+        csAcquisition    = csAcqDefault
     }
 
     /// <summary>

@@ -260,6 +260,35 @@ namespace csDriverOEMPA
 			return root.CopyTo(m_pRoot);
 		}
 
+		/// <summary>
+		/// Called by the driver at each step of a setup file transfer. Root, cycles and focal laws
+		/// are kept for the length of the call only, so GetRoot and SetRoot work inside m_csCallback.
+		/// A cycle count changed by the callback is written back to the root.
+		/// </summary>
+		public unsafe void CallbackCustomizedAPI(char* pFileName, enumStepCustomizedAPI eStepCustomizedAPI, structRoot* pRoot, structCycle* pCycle, CFocalLaw* pEmission, CFocalLaw* pReception)
+		{
+			m_pRoot = pRoot;
+			m_pCycle = pCycle;
+			m_pEmission = pEmission;
+			m_pReception = pReception;
+			m_iCycleCount = (pRoot == null) ? -2 : pRoot->iCycleCount;
+
+			if (m_csCallback != null)
+			{
+				csEnumStepCustomizedAPI eStep = (csEnumStepCustomizedAPI)eStepCustomizedAPI;
+				int iCycleCount = m_iCycleCount;
+				m_csCallback(m_csAcquisitionParameter, ref eStep, (pFileName == null) ? null : new string(pFileName), ref iCycleCount);
+				if ((pRoot != null) && (iCycleCount != m_iCycleCount))
+					pRoot->iCycleCount = iCycleCount;
+			}
+
+			m_pRoot = null;
+			m_pCycle = null;
+			m_pEmission = null;
+			m_pReception = null;
+			m_iCycleCount = -2;
+		}
+
 		//Exported C++ DLL "OEMPA_Driver.dll" Function
 		//void* GetCallbackCustomizedDriverAPI();
 		public TypeCallbackCustomizedDriverAPI GetCallbackCustomizedDriverAPI()
@@ -1261,5 +1290,50 @@ namespace csDriverOEMPA
 		}
 
 		#endregion
+	}
+}
+
+namespace csDataDefOEMPA
+{
+	using csDriverOEMPA;
+
+	/// <summary>
+	/// Managed copy of the native structRoot, the root of a setup.
+	/// </summary>
+	public class csRoot
+	{
+		public int iCycleCount;
+		public csEnumBitSize eAscanBitSize;
+		public csEnumAscanRequest eAscanRequest;
+		public double dAscanRequestFrequency;
+		public csEnumOEMPATrigger eTriggerMode;
+
+		[return: MarshalAs(UnmanagedType.I1)]
+		public unsafe bool CopyFrom(structRoot* pRoot)
+		{
+			if (pRoot == null)
+				return false;
+
+			iCycleCount = pRoot->iCycleCount;
+			eAscanBitSize = (csEnumBitSize)pRoot->eAscanBitSize;
+			eAscanRequest = (csEnumAscanRequest)pRoot->eAscanRequest;
+			dAscanRequestFrequency = pRoot->dAscanRequestFrequency;
+			eTriggerMode = (csEnumOEMPATrigger)pRoot->eTriggerMode;
+			return true;
+		}
+
+		[return: MarshalAs(UnmanagedType.I1)]
+		public unsafe bool CopyTo(structRoot* pRoot)
+		{
+			if (pRoot == null)
+				return false;
+
+			pRoot->iCycleCount = iCycleCount;
+			pRoot->eAscanBitSize = (enumBitSize)eAscanBitSize;
+			pRoot->eAscanRequest = (enumAscanRequest)eAscanRequest;
+			pRoot->dAscanRequestFrequency = dAscanRequestFrequency;
+			pRoot->eTriggerMode = (enumOEMPATrigger)eTriggerMode;
+			return true;
+		}
 	}
 }
