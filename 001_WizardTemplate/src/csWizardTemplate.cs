@@ -2,9 +2,38 @@ using System;
 using csDriverOEMPA;
 using System.Runtime.InteropServices;
 using System.Security;
+using csRectification = csDriverOEMPA.csEnumRectification;
+using csGateModeAmp = csDriverOEMPA.csEnumGateModeAmp;
+using csGateModeTof = csDriverOEMPA.csEnumGateModeTof;
 
 namespace WizardTemplate
 {
+    /// <summary>
+    /// Specimen shapes, in the order of csWizardSpecimen.Specimens.
+    /// </summary>
+    public enum csSpecimen : int
+    {
+        csPlane,
+        csDisk
+    }
+
+    /// <summary>
+    /// Wave types, in the order of csWizardSpecimen.Waves.
+    /// </summary>
+    public enum csWave : int
+    {
+        csLongitudinal,
+        csTransverse
+    }
+
+    /// <summary>
+    /// How the scan's depths are measured.
+    /// </summary>
+    public enum csEnumDepthMode : int
+    {
+        csTrueDepth
+    }
+
     #region csWizardSpecimen
     public class csWizardSpecimen : IDisposable
     {
@@ -998,6 +1027,9 @@ namespace WizardTemplate
 
             CHWDeviceOEMPA* pHw = (CHWDeviceOEMPA*)hwDeviceOEMPA.GetHWDeviceOEMPA();
             if (pHw == null)
+                return false;
+
+            if (!WizardUpdate())
                 return false;
 
             // The path is copied into unmanaged memory as null-terminated UTF-16 because the
