@@ -42,8 +42,6 @@ public struct CFocalLaw { public int iCycle; }
 /// </summary>
 public unsafe struct structAcqInfoEx
 {
-    public int lSequence;
-    public int lCycle;
     public fixed int lEncoder[2];
 }
 
@@ -57,13 +55,13 @@ public unsafe delegate void OemPaCallbackHWMemory(NativeHandle* pHandle, bool bM
 public unsafe delegate void OemPaCallbackCustomizedAPI(NativeHandle* pHandle, char* pFileName, enumStepCustomizedAPI eStep, structRoot* pRoot, structCycle* pCycle, CFocalLaw* pEmission, CFocalLaw* pReception);
 
 // The driver's enumerations: the managed wrapper casts its own enumerations to these by value.
-public enum enumAcquisitionState : int { OEMPA_ACQ_STATE_OFF = 0, OEMPA_ACQ_STATE_DEFAULT = 1, OEMPA_ACQ_STATE_RUN = 2, OEMPA_ACQ_STATE_CONTINUE = 3 }
+public enum enumAcquisitionState : int { OEMPA_ACQ_STATE_RUN = 2 }
 public enum enumStepCustomizedAPI : int { eReadFileWriteHW_Enter = 0, eWriteHW_Enter = 1, eWriteHW_Leave = 2, eReadFileWriteHW_Leave = 3, eWriteFile_Enter = 4, eWriteFile_Leave = 5 }
 public enum enumConnectionState : int { eDisconnected = 0, eConnected = 1 }
 public enum enumOEMPATrigger : int { eOEMPASoftware = 5 }
 public enum enumOEMPAFilterIndex : int { eOEMPAFilterOff = 0 }
 public enum enumAcquisitionFifo : int { eFifoAscan = 0, eFifoCscan = 1, eFifoIO = 2 }
-public enum enumBitSize : int { e8Bits = 0, e12Bits = 1, e16Bits = 2, eLog8Bits = 3 }
+public enum enumBitSize : int { e8Bits = 0, e12Bits = 1, e16Bits = 2 }
 public enum enumAscanRequest : int { }
 public enum enumCompressionType : int { }
 public enum enumDigitalInput : int { }
