@@ -122,20 +122,23 @@ namespace Tests
 
         /// <summary>
         /// In a network namespace of its own, a veth pair gives adapters of known speed, address,
-        /// mask and gateway; no address outside that namespace is used.
+        /// mask and gateway; no address outside that namespace is used. One name starts the other,
+        /// and each adapter is printed once, with its own MTU.
         /// </summary>
         [Fact]
         public void LanGivesAdaptersWithSpeedMtuAndAddresses()
         {
             string file = Path.Combine(m_Folder, "lan.txt");
-            string setup = "mount -t sysfs sysfs /sys && ip link add veth0 type veth peer name veth1 && ip link set veth1 mtu 9000"
-                + " && ip link set veth0 up && ip link set veth1 up && ip addr add 198.51.100.1/24 dev veth0"
+            string setup = "mount -t sysfs sysfs /sys && ip link add veth0 type veth peer name veth0peer && ip link set veth0peer mtu 9000"
+                + " && ip link set veth0 up && ip link set veth0peer up && ip addr add 198.51.100.1/24 dev veth0"
                 + " && ip route add default via 198.51.100.254 dev veth0";
             string console = Run("unshare -nm bash -c " + Quote(setup + " && dotnet " + Quote(Program) + " " + Quote("-'" + file + "'") + " -lan"));
             string text = File.ReadAllText(file);
             Assert.Contains("--------------------------------------------------", console);
             Assert.Contains("veth0 - veth0\nEthernet 802.3 - DHCP=False - NetEnabled=1\nIP=198.51.100.1 - Mask=255.255.255.0 - Gateway=198.51.100.254 \nSpeed=10000000000 - MTU(JumboFrames)=1500\n", text);
-            Assert.Contains("veth1 - veth1\nEthernet 802.3 - DHCP=False - NetEnabled=1\nSpeed=10000000000 - MTU(JumboFrames)=9000\n", text);
+            Assert.Contains("veth0peer - veth0peer\nEthernet 802.3 - DHCP=False - NetEnabled=1\nSpeed=10000000000 - MTU(JumboFrames)=9000\n", text);
+            Assert.Single(text.Split("veth0 - veth0\n").Skip(1));
+            Assert.Single(text.Split("MTU(JumboFrames)=9000").Skip(1));
         }
 
         [Fact]

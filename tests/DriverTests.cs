@@ -162,6 +162,8 @@ namespace Tests
             Assert.False(bDisabled);
             Assert.Equal(csEnumBitSize.cs12Bits, sw.GetAscanBitSize());
             Assert.Equal(100000000, sw.lGetClockFrequency());
+            Assert.False(sw.IsIOBoardEnabled());
+            Assert.True(sw.IsOEMMCEnabled());
 
             csSWDeviceOEMPA.EnableMultiChannel(true);
             Assert.True(csSWDeviceOEMPA.IsMultiChannelEnabled());

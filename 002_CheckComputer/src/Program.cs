@@ -86,20 +86,20 @@ namespace CheckComputer
 
 				// A file argument has the form -'name'. Substring(2, Length-3) drops the leading
 				// -' and the trailing quote: "-'out.txt'" has length 10, so it keeps 7 characters
-				// from index 2, giving out.txt.
-				if ((arg[0] == '-') && (arg[1] == '\'') && (arg[arg.Length-1] == '\''))
+				// from index 2, giving out.txt. A shorter argument is no file argument.
+				if ((arg.Length > 2) && (arg[0] == '-') && (arg[1] == '\'') && (arg[arg.Length-1] == '\''))
 				{
 					bool validFile = false;
 					filename = arg.Substring(2,arg.Length-3);
 					try
 					{
-						// Only IOException is caught here. If the file opens, every later section
-						// writes to it instead of the console, and sw != null selects that mode
-						// from here on.
+						// A file that cannot be opened (I/O error, empty or bad name, no rights)
+						// is reported. If the file opens, every later section writes to it
+						// instead of the console, and sw != null selects that mode from here on.
 						sw = new System.IO.StreamWriter(filename);
 						validFile = true;
 					}
-					catch (System.IO.IOException e)
+					catch (Exception e) when (e is System.IO.IOException || e is ArgumentException || e is UnauthorizedAccessException)
 					{
 						Console.WriteLine("{0}", e.Message);
 					}
@@ -408,10 +408,9 @@ namespace CheckComputer
 									{
 										for (int l=0; l<strInterfaces.Length; l++)
 										{
-											// This is a substring match, so an adapter name that
-											// appears inside another interface's line also matches
-											// that line.
-											if (strInterfaces[l].IndexOf(names[k])>=0)
+											// The interface name is the row's last column, so the
+											// row must end with the whole name.
+											if (strInterfaces[l].EndsWith(" " + names[k]))
 											{
 												// The MTU is taken as the leading number of the
 												// netsh row, e.g. "1500  1  ..." gives 1500.
@@ -530,7 +529,7 @@ namespace CheckComputer
 									{
 										for (int l=0; l<strInterfaces.Length; l++)
 										{
-											if (strInterfaces[l].IndexOf(names[k])>=0)
+											if (strInterfaces[l].EndsWith(" " + names[k]))
 											{
 												int mtu = StringToInt(strInterfaces[l]);
 												if (sw==null)

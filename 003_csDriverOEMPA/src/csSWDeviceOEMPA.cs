@@ -623,9 +623,7 @@ namespace csDriverOEMPA
         {
             if (this.m_pSWDeviceOEMPA == null) return false;
 
-            // Reports the value from the same native I/O-board query used by IsIOBoardEnabled, so
-            // the two methods always agree.
-            return Module1.sndrvOEMPAIsIOBoardEnabled(this.m_pSWDeviceOEMPA);
+            return Module1.sndrvOEMPAIsOEMMCEnabled(this.m_pSWDeviceOEMPA);
         }
         public unsafe double GetPulserPowerMax()
         {

@@ -162,6 +162,7 @@ namespace LanrerixNDT
         public const double MultiHWChannelRangeMax = 100.0e-6; // s
         public const bool USB3Connected = false;
         public const bool IOBoardEnabled = false;
+        public const bool OEMMCEnabled = true;
         public const bool MatrixAvailable = false;
         public const bool LabviewAvailable = false;
         public const bool TpacquisitionAvailable = false;

@@ -112,6 +112,7 @@ public static unsafe partial class Module1
 
     public static bool sndrvOEMPAEnableTimerUpdate(CSWDeviceOEMPA* p, bool bEnable) { return Device.Set(p, "TimerUpdate", bEnable); }
     public static bool sndrvOEMPAIsIOBoardEnabled(CSWDeviceOEMPA* p) { return Device.Of(p) != null && Device.IOBoardEnabled; }
+    public static bool sndrvOEMPAIsOEMMCEnabled(CSWDeviceOEMPA* p) { return Device.Of(p) != null && Device.OEMMCEnabled; }
     public static double sndrvOEMPAGetPulserPowerMax(CSWDeviceOEMPA* p) { return Device.Of(p) == null ? 0.0 : Device.PulserPowerMax; }
     public static double sndrvOEMPAGetPulserPowerCurrent(CSWDeviceOEMPA* p) { return Device.Get(p, "PulserEnabled", false) ? Device.PulserPowerMax : 0.0; }
     public static byte sndrvOEMPAGetFlashUSB3Version(CSWDeviceOEMPA* p) { return Device.Of(p) == null ? (byte)0 : Device.FlashUSB3Version; }
