@@ -52,12 +52,9 @@ namespace WizardTemplate
         /// </summary>
         public csWizardSpecimen()
         {
-            double t_dTemp;
-            t_dTemp = 6300.0; 
-            m_dVelocity = t_dTemp;
+            m_dVelocity = 6300.0;
             m_eWave = csWave.csLongitudinal;
-            t_dTemp = 0.0; 
-            m_dRadius = t_dTemp;
+            m_dRadius = 0.0;
         }
 
         private void free1()
@@ -69,8 +66,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dVelocity; 
-                return t_dTemp;
+                return m_dVelocity;
             }
             set
             {
@@ -82,8 +78,7 @@ namespace WizardTemplate
         {
             get
             {
-                csWave t_eTemp = m_eWave; 
-                return t_eTemp;
+                return m_eWave;
             }
             set
             {
@@ -124,8 +119,7 @@ namespace WizardTemplate
         {
             get
             {
-                csSpecimen t_eTemp = m_eSpecimen; 
-                return t_eTemp;
+                return m_eSpecimen;
             }
             set
             {
@@ -196,14 +190,10 @@ namespace WizardTemplate
 
         public csWizardWedge()
         {
-            double t_dTemp;
-            t_dTemp = 1480.0; 
             m_bEnable = false;
-            m_dVelocity = t_dTemp;
-            t_dTemp = 0.02; 
-            m_dHeight = t_dTemp;
-            t_dTemp = 0.0; 
-            m_dAngle = t_dTemp;
+            m_dVelocity = 1480.0;
+            m_dHeight = 0.02;
+            m_dAngle = 0.0;
         }
 
         private void free1()
@@ -215,8 +205,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dVelocity; 
-                return t_dTemp;
+                return m_dVelocity;
             }
             set
             {
@@ -228,8 +217,7 @@ namespace WizardTemplate
         {
             get
             {
-                bool t_bTemp = m_bEnable; 
-                return t_bTemp;
+                return m_bEnable;
             }
             set
             {
@@ -241,8 +229,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dHeight; 
-                return t_dTemp;
+                return m_dHeight;
             }
             set
             {
@@ -254,8 +241,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dAngle; 
-                return t_dTemp;
+                return m_dAngle;
             }
             set
             {
@@ -302,14 +288,10 @@ namespace WizardTemplate
         /// </summary>
         public csWizardProbe()
         {
-            double t_dTemp;
             m_iElementCount = 128;
-            t_dTemp = 0.6e-3; 
-            m_dPitch = t_dTemp;
-            t_dTemp = 5.0e6; 
-            m_dFrequency = t_dTemp;
-            t_dTemp = 0.150; 
-            m_dRadius = t_dTemp;
+            m_dPitch = 0.6e-3;
+            m_dFrequency = 5.0e6;
+            m_dRadius = 0.150;
         }
 
         private void free1()
@@ -321,8 +303,7 @@ namespace WizardTemplate
         {
             get
             {
-                int t_dTemp = m_iElementCount; 
-                return t_dTemp;
+                return m_iElementCount;
             }
             set
             {
@@ -335,8 +316,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dPitch; 
-                return t_dTemp;
+                return m_dPitch;
             }
             set
             {
@@ -348,8 +328,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dFrequency; 
-                return t_dTemp;
+                return m_dFrequency;
             }
             set
             {
@@ -361,8 +340,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dRadius; 
-                return t_dTemp;
+                return m_dRadius;
             }
             set
             {
@@ -414,10 +392,8 @@ namespace WizardTemplate
 
         public csWizardScan()
         {
-            double t_dTemp;
             m_iElementCount = 8;
-            t_dTemp = 100.0e-3; 
-            m_dDepthEmission = t_dTemp;
+            m_dDepthEmission = 100.0e-3;
             // This replaces the array set by the field initializer, so a new scan always starts
             // with one reception depth. Any resizing must replace the array.
             DepthReception = new double[] { 100.0e-3 };
@@ -442,8 +418,7 @@ namespace WizardTemplate
         {
             get
             {
-                bool t_bTemp = m_bLinear; 
-                return t_bTemp;
+                return m_bLinear;
             }
             set
             {
@@ -455,8 +430,7 @@ namespace WizardTemplate
         {
             get
             {
-                int t_dTemp = m_iElementCount; 
-                return t_dTemp;
+                return m_iElementCount;
             }
             set
             {
@@ -469,8 +443,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dDepthEmission; 
-                return t_dTemp;
+                return m_dDepthEmission;
             }
             set
             {
@@ -482,8 +455,7 @@ namespace WizardTemplate
         {
             get
             {
-                double t_dTemp = m_dAngleStart; 
-                return t_dTemp;
+                return m_dAngleStart;
             }
             set
             {
@@ -540,8 +512,7 @@ namespace WizardTemplate
         {
             get
             {
-                int t_dTemp = m_iElementStart; 
-                return t_dTemp;
+                return m_iElementStart;
             }
             set
             {
@@ -559,10 +530,10 @@ namespace WizardTemplate
         {
             get
             {
-                int t_dTemp = 0;
-                if (m_bLinear) t_dTemp = m_iElementStop;
-                else t_dTemp = m_iElementStart;
-                return t_dTemp;
+                int t_iTemp = 0;
+                if (m_bLinear) t_iTemp = m_iElementStop;
+                else t_iTemp = m_iElementStart;
+                return t_iTemp;
             }
             set
             {
@@ -578,12 +549,12 @@ namespace WizardTemplate
         {
             get
             {
-                int t_dTemp = 0;
+                int t_iTemp = 0;
                 // A non-linear scan always reports a step of 1. The stored step is kept for when
                 // Linear is turned back on.
-                if (m_bLinear) t_dTemp = m_iElementStep;
-                else t_dTemp = 1;
-                return t_dTemp;
+                if (m_bLinear) t_iTemp = m_iElementStep;
+                else t_iTemp = 1;
+                return t_iTemp;
             }
             set
             {
@@ -599,8 +570,7 @@ namespace WizardTemplate
         {
             get
             {
-                csEnumDepthMode t_eTemp = m_DepthMode; 
-                return t_eTemp;
+                return m_DepthMode;
             }
             set
             {
@@ -758,11 +728,9 @@ namespace WizardTemplate
         /// </summary>
         public void Init()
         {
-            double t_dTemp;
             m_dStart = 0;
             m_dStop = 1.0e-6;
-            t_dTemp = 50.0;
-            m_dThreshold = t_dTemp;
+            m_dThreshold = 50.0;
             m_eRectification = csRectification.csSigned;
             m_eGateModeAmp = csGateModeAmp.csAmpAbsolute;
             m_eGateModeTof = csGateModeTof.csTofAmplitudeDetection;
@@ -772,8 +740,7 @@ namespace WizardTemplate
         {
             get
             {
-                bool t_bTemp = m_bEnable;
-                return t_bTemp;
+                return m_bEnable;
             }
             set
             {
@@ -974,7 +941,6 @@ namespace WizardTemplate
         [return: MarshalAs(UnmanagedType.U1)]
         public bool SetScanCount(int iScanCount)
         {
-            bool t_bTemp;
             if (iScanCount <= 0)
             {
                 if (aScan != null)
@@ -990,7 +956,6 @@ namespace WizardTemplate
                 }
                 aScan = null;
                 Scan = null;
-                t_bTemp = true;
             }
             else
             {
@@ -1002,9 +967,8 @@ namespace WizardTemplate
                 // Scan is an alias of the first array entry, not a separate object. Changes
                 // through either are seen by both.
                 Scan = aScan[0];
-                t_bTemp = true;
             }
-            return t_bTemp;
+            return true;
         }
 
         public void TemplateEdit(string filename, [MarshalAs(UnmanagedType.U1)] bool bCloseWaiting)
@@ -1034,14 +998,14 @@ namespace WizardTemplate
 
             // The path is copied into unmanaged memory as null-terminated UTF-16 because the
             // native call takes a raw wide-character pointer. Only FreeHGlobal releases it.
-            IntPtr t_fileArg1IntPtr = Marshal.StringToHGlobalUni(file); //Using System.Runtime.InteropServices;
-            char* t_fileArg1 = (char*)t_fileArg1IntPtr.ToPointer(); 
+            IntPtr t_FileIntPtr = Marshal.StringToHGlobalUni(file);
+            char* t_pFile = (char*)t_FileIntPtr.ToPointer();
 
-            bool t_bResult = Module1.OEMPA_ReadWizardWriteFile(pHw, m_pWizardSystem, m_pChannel, t_fileArg1);
+            bool t_bResult = Module1.OEMPA_ReadWizardWriteFile(pHw, m_pWizardSystem, m_pChannel, t_pFile);
 
             // Freed only after the native call has returned, since the pointer must stay valid for
             // the whole call.
-            Marshal.FreeHGlobal(t_fileArg1IntPtr);
+            Marshal.FreeHGlobal(t_FileIntPtr);
             return t_bResult;
         }
 
@@ -1143,8 +1107,7 @@ namespace WizardTemplate
             // new String(char*) copies the native text up to its terminator, so the managed string
             // does not depend on the native buffer.
             filename = new String(Module1.UTKernel_GetFolderData());
-            bool t_bResult = true;
-            return t_bResult;
+            return true;
         }
 
         static public void EnableEventUpdate([MarshalAs(UnmanagedType.U1)] bool bEnable)
