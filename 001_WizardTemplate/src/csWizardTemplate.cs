@@ -57,9 +57,9 @@ namespace WizardTemplate
             m_dRadius = 0.0;
         }
 
-        private void free1()
+        private void DisposeManaged()
         {
-            free2();
+            DisposeNative();
         }
 
         public double Velocity
@@ -151,7 +151,7 @@ namespace WizardTemplate
             }
         }
 
-        private void free2()
+        private void DisposeNative()
         {
             Free();
         }
@@ -161,15 +161,15 @@ namespace WizardTemplate
         }
 
         /// <summary>
-        /// The bool crosses the interop boundary as a single byte. Both branches end in free2, so
-        /// the dispose work itself is the same either way.
+        /// The bool crosses the interop boundary as a single byte. Both branches end in
+        /// DisposeNative, so the dispose work itself is the same either way.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
-                free1();
+                DisposeManaged();
             else
-                free2();
+                DisposeNative();
         }
 
         public void Dispose()
@@ -196,9 +196,9 @@ namespace WizardTemplate
             m_dAngle = 0.0;
         }
 
-        private void free1()
+        private void DisposeManaged()
         {
-            free2();
+            DisposeNative();
         }
 
         public double Velocity
@@ -249,7 +249,7 @@ namespace WizardTemplate
             }
         }
 
-        private void free2()
+        private void DisposeNative()
         {
             Free();
         }
@@ -261,9 +261,9 @@ namespace WizardTemplate
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
-                free1();
+                DisposeManaged();
             else
-                free2();
+                DisposeNative();
         }
 
         public void Dispose()
@@ -294,9 +294,9 @@ namespace WizardTemplate
             m_dRadius = 0.150;
         }
 
-        private void free1()
+        private void DisposeManaged()
         {
-            free2();
+            DisposeNative();
         }
 
         public int ElementCount
@@ -348,7 +348,7 @@ namespace WizardTemplate
             }
         }
 
-        private void free2()
+        private void DisposeNative()
         {
             Free();
         }
@@ -360,9 +360,9 @@ namespace WizardTemplate
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
-                free1();
+                DisposeManaged();
             else
-                free2();
+                DisposeNative();
         }
 
         public void Dispose()
@@ -409,9 +409,9 @@ namespace WizardTemplate
             m_DepthMode = csEnumDepthMode.csTrueDepth;
         }
 
-        private void free1()
+        private void DisposeManaged()
         {
-            free2();
+            DisposeNative();
         }
 
         public Boolean Linear
@@ -578,7 +578,7 @@ namespace WizardTemplate
             }
         }
 
-        private void free2()
+        private void DisposeNative()
         {
             Free();
         }
@@ -590,9 +590,9 @@ namespace WizardTemplate
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
-                free1();
+                DisposeManaged();
             else
-                free2();
+                DisposeNative();
         }
 
         public void Dispose()
@@ -617,9 +617,9 @@ namespace WizardTemplate
             m_dTimeSlot = 2.0e-3;
         }
 
-        private void free1()
+        private void DisposeManaged()
         {
-            free2();
+            DisposeNative();
         }
 
         public double Start
@@ -675,7 +675,7 @@ namespace WizardTemplate
             }
         }
 
-        private void free2()
+        private void DisposeNative()
         {
             Free();
         }
@@ -687,9 +687,9 @@ namespace WizardTemplate
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
-                free1();
+                DisposeManaged();
             else
-                free2();
+                DisposeNative();
         }
 
         public void Dispose()
@@ -717,9 +717,9 @@ namespace WizardTemplate
             Init();
         }
 
-        private void free1()
+        private void DisposeManaged()
         {
-            free2();
+            DisposeNative();
         }
 
         /// <summary>
@@ -871,7 +871,7 @@ namespace WizardTemplate
             }
         }
 
-        private void free2()
+        private void DisposeNative()
         {
             Free();
         }
@@ -883,9 +883,9 @@ namespace WizardTemplate
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
-                free1();
+                DisposeManaged();
             else
-                free2();
+                DisposeNative();
         }
 
         public void Dispose()
@@ -896,7 +896,7 @@ namespace WizardTemplate
     }
     #endregion csWizardGateCscan
 
-    #region csWizardTemplate_csWizardTemplate
+    #region csWizardTemplate
     public partial class csWizardTemplate : IDisposable
     {
         protected static int g_iCount = 0;
@@ -925,12 +925,12 @@ namespace WizardTemplate
 
         /// <summary>
         /// Only the disposing path decrements g_iCount. The non-disposing path goes straight to
-        /// free2.
+        /// DisposeNative.
         /// </summary>
-        private void free1()
+        private void DisposeManaged()
         {
             g_iCount--;
-            free2();
+            DisposeNative();
         }
 
         /// <summary>
@@ -1119,7 +1119,7 @@ namespace WizardTemplate
         /// Disposes the child settings and clears every reference. Scan is not disposed on its own
         /// because it is aScan[0], which the loop below disposes.
         /// </summary>
-        private void free2()
+        private void DisposeNative()
         {
             if (Specimen != null)
             {
@@ -1171,9 +1171,9 @@ namespace WizardTemplate
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
-                free1();
+                DisposeManaged();
             else
-                free2();
+                DisposeNative();
         }
 
         public void Dispose()
@@ -1182,5 +1182,5 @@ namespace WizardTemplate
             GC.SuppressFinalize(this);
         }
     }
-    #endregion csWizardTemplate_csWizardTemplate
+    #endregion csWizardTemplate
 }

@@ -169,7 +169,7 @@ namespace csDriverOEMPA
 			m_iCycleCount = -2;
 		}
 
-		void Dispos()
+		void DisposeManaged()
 		{
 			DisposeNative();
 		}
@@ -339,7 +339,7 @@ namespace csDriverOEMPA
 				//
 				// free managed resources
 				//
-				Dispos();
+				DisposeManaged();
 			}
 			else
 			{
@@ -360,7 +360,7 @@ namespace csDriverOEMPA
 			Dispose(true);
 			//
 			// this object will be cleaned up by the Dispose method.
-			// therefore, you should call GC.SupressFinalize to take this object off the finalization queue
+			// therefore, you should call GC.SuppressFinalize to take this object off the finalization queue
 			// and prevent finalization code for this object from executing a second time.
 			//
 			GC.SuppressFinalize(this);
@@ -391,7 +391,7 @@ namespace csDriverOEMPA
 			this.Constructor(pSWEncoder);
 		}
 
-		void Dispos()
+		void DisposeManaged()
 		{
 			DisposeNative();
 		}
@@ -688,7 +688,7 @@ namespace csDriverOEMPA
 				//
 				// free managed resources
 				//
-				Dispos();
+				DisposeManaged();
 			}
 			else
 			{
@@ -709,7 +709,7 @@ namespace csDriverOEMPA
 			Dispose(true);
 			//
 			// this object will be cleaned up by the Dispose method.
-			// therefore, you should call GC.SupressFinalize to take this object off the finalization queue
+			// therefore, you should call GC.SuppressFinalize to take this object off the finalization queue
 			// and prevent finalization code for this object from executing a second time.
 			//
 			GC.SuppressFinalize(this);
@@ -738,7 +738,7 @@ namespace csDriverOEMPA
 			Free();
 		}
 
-		void Dispos()
+		void DisposeManaged()
 		{
 			DisposeNative();
 		}
@@ -1259,7 +1259,7 @@ namespace csDriverOEMPA
 				//
 				// free managed resources
 				//
-				Dispos();
+				DisposeManaged();
 			}
 			else
 			{
@@ -1283,7 +1283,7 @@ namespace csDriverOEMPA
 			Dispose(true);
 			//
 			// this object will be cleaned up by the Dispose method.
-			// therefore, you should call GC.SupressFinalize to take this object off the finalization queue
+			// therefore, you should call GC.SuppressFinalize to take this object off the finalization queue
 			// and prevent finalization code for this object from executing a second time.
 			//
 			GC.SuppressFinalize(this);
