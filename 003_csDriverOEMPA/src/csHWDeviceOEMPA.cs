@@ -157,19 +157,11 @@ namespace csDriverOEMPA
             return CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetDigitalInput(m_pHWDeviceOEMPA, pdwData);
         }
 
-        /// <summary>
-        /// Mirrors the ref-style copy-in/copy-out pattern, but bDisable is passed by value, so
-        /// writing it back after the call has no effect for the caller.
-        /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool DisableUSB3([MarshalAs(UnmanagedType.U1)] bool bDisable)
         {
-            bool bDisbaleNative;
             if (m_pHWDeviceOEMPA == null) return false;
-            bDisbaleNative = bDisable;
-            bool returnValue = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_DisableUSB3(m_pHWDeviceOEMPA, bDisbaleNative);
-            bDisable = (bool)bDisbaleNative;
-            return returnValue;
+            return Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_DisableUSB3(m_pHWDeviceOEMPA, bDisable);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -235,8 +227,8 @@ namespace csDriverOEMPA
         {
             IntPtr csString = Marshal.StringToHGlobalUni(wcProcessName);
             bool returnValue = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_RegisterMultiProcess((char*)(void*)csString);
-            Marshal.FreeHGlobal((IntPtr)(void*)csString);
-            return (bool)returnValue;
+            Marshal.FreeHGlobal(csString);
+            return returnValue;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -247,16 +239,15 @@ namespace csDriverOEMPA
 
         /// <summary>
         /// Same string marshalling as RegisterMultiProcess. The process id is passed unchanged as
-        /// the second argument, through a local variable.
+        /// the second argument.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe static public bool DisconnectMultiProcess( String wcIPAddress, UInt32 dwProcessId )
         {
             IntPtr csString = Marshal.StringToHGlobalUni(wcIPAddress);
-            UInt32 dwIPAdress = dwProcessId;
-            bool returnValue = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_DisconnectMultiProcess((char*)(void*)csString, dwIPAdress);
-            Marshal.FreeHGlobal((IntPtr)(void*)csString);
-            return (bool)returnValue;
+            bool returnValue = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_DisconnectMultiProcess((char*)(void*)csString, dwProcessId);
+            Marshal.FreeHGlobal(csString);
+            return returnValue;
         }
 
         unsafe static public Int32 GetMultiProcessCount()
@@ -630,16 +621,14 @@ namespace csDriverOEMPA
         unsafe public bool GetGainDigital(int iCycle, [Out] double *pdGain)
         {
             if (m_pHWDeviceOEMPA == null) return false;
-            bool bReturn = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetGainDigital(m_pHWDeviceOEMPA, iCycle, pdGain);
-            return bReturn;
+            return CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetGainDigital(m_pHWDeviceOEMPA, iCycle, pdGain);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool GetBeamCorrection(int iCycle, float* pfGain)
         {
             if (m_pHWDeviceOEMPA == null) return false;
-            bool bReturn = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetBeamCorrection(m_pHWDeviceOEMPA, iCycle, pfGain);
-            return bReturn;
+            return CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetBeamCorrection(m_pHWDeviceOEMPA, iCycle, pfGain);
         }
 
         /// <summary>
@@ -651,9 +640,9 @@ namespace csDriverOEMPA
         {
             bool bEnableNative;
             if (m_pHWDeviceOEMPA == null) return false;
-            bEnableNative = (bool)bEnable;
+            bEnableNative = bEnable;
             bool returnValue = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_EnableDAC(m_pHWDeviceOEMPA, iCycle, bEnableNative);
-            bEnable = (bool)bEnableNative;
+            bEnable = bEnableNative;
             return returnValue;
         }
 
@@ -789,9 +778,9 @@ namespace csDriverOEMPA
         {
             bool bEnableNative;
             if (m_pHWDeviceOEMPA == null) return false;
-            bEnableNative = (bool)bEnable;
+            bEnableNative = bEnable;
             bool returnValue = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_EnableAscanMaximum(m_pHWDeviceOEMPA, iCycle, bEnableNative);
-            bEnable = (bool)bEnableNative;
+            bEnable = bEnableNative;
             return returnValue;
         }
 
@@ -807,9 +796,9 @@ namespace csDriverOEMPA
         {
             bool bEnableNative;
             if (m_pHWDeviceOEMPA == null) return false;
-            bEnableNative = (bool)bEnable;
+            bEnableNative = bEnable;
             bool returnValue = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_EnableAscanMinimum(m_pHWDeviceOEMPA, iCycle, bEnableNative);
-            bEnable = (bool)bEnableNative;
+            bEnable = bEnableNative;
             return returnValue;
         }
 
@@ -825,9 +814,9 @@ namespace csDriverOEMPA
         {
             bool bEnableNative;
             if (m_pHWDeviceOEMPA == null) return false;
-            bEnableNative = (bool)bEnable;
+            bEnableNative = bEnable;
             bool returnValue = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_EnableAscanSaturation(m_pHWDeviceOEMPA, iCycle, bEnableNative);
-            bEnable = (bool)bEnableNative;
+            bEnable = bEnableNative;
             return returnValue;
         }
 
@@ -910,8 +899,7 @@ namespace csDriverOEMPA
         unsafe public bool ResetTrackingTable()
         {
             if (m_pHWDeviceOEMPA == null) return false;
-            bool returnValue = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_ResetTrackingTable(m_pHWDeviceOEMPA);
-            return returnValue;
+            return CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_ResetTrackingTable(m_pHWDeviceOEMPA);
         }
 
 
@@ -1018,9 +1006,9 @@ namespace csDriverOEMPA
         {
             bool bEnableNative;
             if (m_pHWDeviceOEMPA == null) return false;
-            bEnableNative = (bool)bEnable;
+            bEnableNative = bEnable;
             bool returnValue = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_EnableDDF(m_pHWDeviceOEMPA, iCycle, bEnableNative);
-            bEnable = (bool)bEnableNative;
+            bEnable = bEnableNative;
             return returnValue;
         }
 
@@ -1054,8 +1042,7 @@ namespace csDriverOEMPA
         [return: MarshalAs(UnmanagedType.U1)]
         static unsafe public bool IsDDFTimeOfFlightMiddle()
         {
-            bool returnValue = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_IsDDFTimeOfFlightMiddle();
-            return returnValue;
+            return Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_IsDDFTimeOfFlightMiddle();
         }
         
         static unsafe public void SetDDFWaveTrackingCorrection(Int32 iEnable)
@@ -1076,8 +1063,7 @@ namespace csDriverOEMPA
         [return: MarshalAs(UnmanagedType.U1)]
         static unsafe public bool IsFMCReceptionSimplified()
         {
-            bool returnValue = Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_IsFMCReceptionSimplified();
-            return returnValue;
+            return Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_IsFMCReceptionSimplified();
         }        
         
         /// <summary>
@@ -1119,22 +1105,14 @@ namespace csDriverOEMPA
         {
             if (m_pHWDeviceOEMPA == null) return 0.0;
             if (Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetHWDevice(m_pHWDeviceOEMPA) == null) return 0.0;
-            return Module1.CHWDevice.csSNDriverOEMPA_CHWDevice_GetFWAscanRecoveryTime((CHWDevice*)Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetHWDevice(m_pHWDeviceOEMPA));
+            return Module1.CHWDevice.csSNDriverOEMPA_CHWDevice_GetFWAscanRecoveryTime(Module1.CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_GetHWDevice(m_pHWDeviceOEMPA));
         }
 
-        /// <summary>
-        /// Copies the id through a native local, as the ref setters do; since the argument is by
-        /// value, the copy-back is not visible to the caller.
-        /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool SetSettingId(UInt32 dwSettingId)
         {
-            UInt32 dwSettingIdNative;
             if (m_pHWDeviceOEMPA == null) return false;
-            dwSettingIdNative = (UInt32)dwSettingId;
-            bool returnValue = CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_SetSettingId(m_pHWDeviceOEMPA, dwSettingIdNative);
-            dwSettingId = (UInt32)dwSettingIdNative;
-            return returnValue;
+            return CHWDeviceOempa.csSNDriverOEMPA_CHWDeviceOempa_SetSettingId(m_pHWDeviceOEMPA, dwSettingId);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1175,7 +1153,7 @@ namespace csDriverOEMPA
 		/// </summary>
 		unsafe public void *GetHWDeviceOEMPA()
 		{
-			return (void *)m_pHWDeviceOEMPA;
+			return m_pHWDeviceOEMPA;
 		}
 
         /// <summary>
@@ -1183,8 +1161,7 @@ namespace csDriverOEMPA
         /// </summary>
         static public Int32 Test()
         {
-            Int32 returnValue = 0;
-            return returnValue;
+            return 0;
         }
         #endregion
 

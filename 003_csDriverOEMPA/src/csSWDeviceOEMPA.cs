@@ -76,8 +76,8 @@ namespace csDriverOEMPA
             this.m_acsSWFilterOEMPA = null;
         
             //Initialize Attributes
-            this.m_pHWDeviceOEMPA = (CHWDeviceOEMPA*)0;
-            this.m_pSWDeviceOEMPA = (CSWDeviceOEMPA*)0;
+            this.m_pHWDeviceOEMPA = null;
+            this.m_pSWDeviceOEMPA = null;
         }
 
         /// <summary>
@@ -98,9 +98,7 @@ namespace csDriverOEMPA
             }
 
             // The array is indexed directly, with no check that Constructor has run.
-            csSWFilterOEMPA csSWFilterOEMPA = this.m_acsSWFilterOEMPA[iFilterIndex];
-
-            return csSWFilterOEMPA;
+            return this.m_acsSWFilterOEMPA[iFilterIndex];
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -456,15 +454,7 @@ namespace csDriverOEMPA
         {
             if (this.m_pSWDeviceOEMPA == null) return false;
 
-            // The value is copied to a local before the native call, and the local is assigned
-            // back to the parameter afterwards. Because dTime is passed by value, the caller's
-            // variable never changes.
-            double tmpTime = dTime;
-            bool bReturn = Module1.sndrvOEMPASetSignalTriggerHighTime(this.m_pSWDeviceOEMPA, tmpTime);
-
-            dTime = tmpTime;
-
-            return bReturn;
+            return Module1.sndrvOEMPASetSignalTriggerHighTime(this.m_pSWDeviceOEMPA, dTime);
         }
 
         public unsafe double GetSignalTriggerHighTime()

@@ -91,37 +91,29 @@ namespace csDriverOEMPA
 		//void* GetCallbackSystemMessageBox();
 		public static TypeCallbackSystemMessageBox GetCallbackSystemMessageBox()
 		{
-			TypeCallbackSystemMessageBox T;
 			// Returns null until a delegate has been stored in the static field.
-			T = g_CallbackSystemMessageBox;//Get callback stored in global variable
-			return T;
+			return g_CallbackSystemMessageBox;
 		}
 
 		//Exported C++ DLL "OEMPA_Driver.dll" Function
 		//void* GetCallbackSystemMessageBoxList();
 		public static TypeCallbackSystemMessageBoxList GetCallbackSystemMessageBoxList()
 		{
-			TypeCallbackSystemMessageBoxList T;
-			T = g_CallbackSystemMessageBoxList;//Get callback stored in global variable
-			return T;
+			return g_CallbackSystemMessageBoxList;
 		}
 
 		//Exported C++ DLL "OEMPA_Driver.dll" Function
 		//void* GetCallbackSystemMessageBoxButtons();
 		public static TypeCallbackSystemMessageBoxButtons GetCallbackSystemMessageBoxButtons()
 		{
-			TypeCallbackSystemMessageBoxButtons T;
-			T = g_CallbackSystemMessageBoxButtons;//Get callback stored in global variable
-			return T;
+			return g_CallbackSystemMessageBoxButtons;
 		}
 
 		//Exported C++ DLL "OEMPA_Driver.dll" Function
 		//void* GetCallbackOempaApiMessageBox();
 		public static TypeCallbackOempaApiMessageBox GetCallbackOempaApiMessageBox()
 		{
-			TypeCallbackOempaApiMessageBox T;
-			T = g_CallbackOempaApiMessageBox;//Get callback stored in global variable
-			return T;
+			return g_CallbackOempaApiMessageBox;
 		}
 
 		//HWDll UTDriver_IsUserInterfaceThread()
@@ -129,8 +121,7 @@ namespace csDriverOEMPA
 		public static bool IsUserInterfaceThread()
 		{
 			// Forwards to the driver; no device needs to be bound.
-			bool bResult = DriverOEMPA.UTDriver_IsUserInterfaceThread();
-			return bResult;
+			return DriverOEMPA.UTDriver_IsUserInterfaceThread();
 		}
 	}
 
@@ -293,9 +284,7 @@ namespace csDriverOEMPA
 		//void* GetCallbackCustomizedDriverAPI();
 		public TypeCallbackCustomizedDriverAPI GetCallbackCustomizedDriverAPI()
 		{
-			TypeCallbackCustomizedDriverAPI T;
-			T = m_csCallback;//Get callback stored in member variable
-			return T;
+			return m_csCallback;
 		}
 
 		//Exported C++ DLL "OEMPA_Driver.dll" Function
@@ -319,9 +308,7 @@ namespace csDriverOEMPA
 		//void GetAcquisitionParameter(void** ppParameter);
 		public unsafe object GetAcquisitionParameter()
 		{
-			object pParameter;
-			pParameter = m_csAcquisitionParameter;//Get parameter stored in member variable
-			return pParameter;
+			return m_csAcquisitionParameter;
 		}
 
 		void DisposeNative()
