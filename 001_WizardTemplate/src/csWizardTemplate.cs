@@ -1025,16 +1025,16 @@ namespace WizardTemplate
         /// </summary>
         public void ReallocGateCscan()
         {
-            csWizardGateCscan t_S1 = null;
-            csWizardGateCscan t_S2 = null;
-            csWizardGateCscan t_S3 = null;
-            csWizardGateCscan t_S4 = null;
+            csWizardGateCscan t_Gate0 = null;
+            csWizardGateCscan t_Gate1 = null;
+            csWizardGateCscan t_Gate2 = null;
+            csWizardGateCscan t_Gate3 = null;
             if (aGateCscan != null)
             {
-                if (0 < aGateCscan.Length) t_S1 = aGateCscan[0];
-                if (1 < aGateCscan.Length) t_S2 = aGateCscan[1];
-                if (2 < aGateCscan.Length) t_S3 = aGateCscan[2];
-                if (3 < aGateCscan.Length) t_S4 = aGateCscan[3];
+                if (0 < aGateCscan.Length) t_Gate0 = aGateCscan[0];
+                if (1 < aGateCscan.Length) t_Gate1 = aGateCscan[1];
+                if (2 < aGateCscan.Length) t_Gate2 = aGateCscan[2];
+                if (3 < aGateCscan.Length) t_Gate3 = aGateCscan[3];
             }
             // The array is replaced only when it is null or shorter than four. A longer array is
             // kept as it is, and its slots from index 4 on are left untouched.
@@ -1046,37 +1046,37 @@ namespace WizardTemplate
             {
                 return;
             }
-            if (t_S1 == null)
+            if (t_Gate0 == null)
             {
                 aGateCscan[0] = new csWizardGateCscan();
             }
             else
             {
-                aGateCscan[0] = t_S1;
+                aGateCscan[0] = t_Gate0;
             }
-            if (t_S2 == null)
+            if (t_Gate1 == null)
             {
                 aGateCscan[1] = new csWizardGateCscan();
             }
             else
             {
-                aGateCscan[1] = t_S2;
+                aGateCscan[1] = t_Gate1;
             }
-            if (t_S3 == null)
+            if (t_Gate2 == null)
             {
                 aGateCscan[2] = new csWizardGateCscan();
             }
             else
             {
-                aGateCscan[2] = t_S3;
+                aGateCscan[2] = t_Gate2;
             }
-            if (t_S4 == null)
+            if (t_Gate3 == null)
             {
                 aGateCscan[3] = new csWizardGateCscan();
             }
             else
             {
-                aGateCscan[3] = t_S4;
+                aGateCscan[3] = t_Gate3;
             }
         }
 
@@ -1090,10 +1090,10 @@ namespace WizardTemplate
             {
                 for (int t_iGateIndex = 0; t_iGateIndex < aGateCscan.Length; t_iGateIndex++)
                 {
-                    csWizardGateCscan t_DTemp = aGateCscan[t_iGateIndex];
-                    if (t_DTemp != null)
+                    csWizardGateCscan t_Gate = aGateCscan[t_iGateIndex];
+                    if (t_Gate != null)
                     {
-                        t_DTemp.Dispose();
+                        t_Gate.Dispose();
                     }
                     aGateCscan[t_iGateIndex] = null;
                 }
@@ -1148,11 +1148,11 @@ namespace WizardTemplate
             {
                 for (int t_iIndex = 0; t_iIndex < aScan.Length; t_iIndex++)
                 {
-                    csWizardScan t_DTemp;
-                    t_DTemp = aScan[t_iIndex];
-                    if (t_DTemp != null)
+                    csWizardScan t_Scan;
+                    t_Scan = aScan[t_iIndex];
+                    if (t_Scan != null)
                     {
-                        t_DTemp.Dispose();
+                        t_Scan.Dispose();
                     }
                     aScan[t_iIndex] = null;
                 }
