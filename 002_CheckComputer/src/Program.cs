@@ -368,7 +368,6 @@ namespace CheckComputer
 						PSMemberInfo _addrinfo = ps.Members["IPAddress"];
 						PSMemberInfo _maskinfo = ps.Members["IPSubnet"];
 						PSMemberInfo _gatewayinfo = ps.Members["DefaultIPGateway"];
-						PSMemberInfo _mtuinfo = ps.Members["MTU"];
 						string[] _addr = (string[])_addrinfo.Value;
 						string[] _mask = (string[])_maskinfo.Value;
 						string[] _gateway = (string[])_gatewayinfo.Value;
